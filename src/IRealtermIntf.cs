@@ -115,6 +115,27 @@ namespace Realterm {
         void OnDataTrigger([MarshalAs(UnmanagedType.I4), In] int Index, [In] bool Timeout, [MarshalAs(UnmanagedType.Struct), In] object Data, [MarshalAs(UnmanagedType.I4), In] int Size, [In] bool Reenable);
     }
 
+    ///RealtermIntf
+    [GuidAttribute("2130F381-39E1-11D7-BA0F-00E018852F5E")]
+    [ComImport()]
+    [CoClassAttribute(typeof(RealtermIntfClass))]
+    public interface RealtermIntf : IRealtermIntf, IRealtermIntfEvents_Event {
+    }
+
+    ///IRealtermIntfEvents_Event
+    [ComEventInterfaceAttribute(typeof(IRealtermIntfEvents), typeof(IRealtermIntfEvents_EventProvider))]
+    [ComVisible(false)]
+    public interface IRealtermIntfEvents_Event {
+
+        event IRealtermIntfEvents_OnTimerEventHandler OnTimer;
+
+        event IRealtermIntfEvents_OnCaptureCountEventHandler OnCaptureCount;
+
+        event IRealtermIntfEvents_OnCaptureStopEventHandler OnCaptureStop;
+
+        event IRealtermIntfEvents_OnDataTriggerEventHandler OnDataTrigger;
+    }
+
     ///RealtermIntfClass
     [GuidAttribute("2130F383-39E1-11D7-BA0F-00E018852F5E")]
     [TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
@@ -177,6 +198,14 @@ namespace Realterm {
 
         [DispId(206)]
         public virtual extern void DataTriggerSet([DefaultParameterValue(1), MarshalAs(UnmanagedType.I4), In] int Index, [DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr), In] string StartString, [DefaultParameterValue("^J"), MarshalAs(UnmanagedType.BStr), In] string EndString, [DefaultParameterValue(0), MarshalAs(UnmanagedType.I4), In] int PacketSIze, [DefaultParameterValue(110), MarshalAs(UnmanagedType.I4), In] int Timeout, [DefaultParameterValue(false), In] bool AutoEnable, [DefaultParameterValue(false), In] bool IgnoreCase, [DefaultParameterValue(false), In] bool IncludeStrings);
+
+        public virtual extern event IRealtermIntfEvents_OnTimerEventHandler OnTimer;
+
+        public virtual extern event IRealtermIntfEvents_OnCaptureCountEventHandler OnCaptureCount;
+
+        public virtual extern event IRealtermIntfEvents_OnCaptureStopEventHandler OnCaptureStop;
+
+        public virtual extern event IRealtermIntfEvents_OnDataTriggerEventHandler OnDataTrigger;
     }
 
     ///IRealtermIntfEvents_OnTimerEventHandler

@@ -249,6 +249,26 @@ namespace Realterm {
             }
         }
 
+        event IRealtermIntfEvents_OnTimerEventHandler IRealtermIntfEvents_Event.OnTimer {
+            add { this.add_OnTimer(value); }
+            remove { this.remove_OnTimer(value); }
+        }
+
+        event IRealtermIntfEvents_OnCaptureCountEventHandler IRealtermIntfEvents_Event.OnCaptureCount {
+            add { this.add_OnCaptureCount(value); }
+            remove { this.remove_OnCaptureCount(value); }
+        }
+
+        event IRealtermIntfEvents_OnCaptureStopEventHandler IRealtermIntfEvents_Event.OnCaptureStop {
+            add { this.add_OnCaptureStop(value); }
+            remove { this.remove_OnCaptureStop(value); }
+        }
+
+        event IRealtermIntfEvents_OnDataTriggerEventHandler IRealtermIntfEvents_Event.OnDataTrigger {
+            add { this.add_OnDataTrigger(value); }
+            remove { this.remove_OnDataTrigger(value); }
+        }
+
         /// <summary>
         /// Nothing is connected here; the first add_ call does the lookup through this container.
         /// </summary>
