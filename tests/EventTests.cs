@@ -33,11 +33,11 @@ namespace Tests {
             List<object[]> triggers = new List<object[]>();
             rt.OnDataTrigger += (index, timeout, data, size, reenable) => triggers.Add(new object[] { index, timeout, data, size, reenable });
             rt.OnTimer += () => calls.Add("timer");
-            rt.DataTriggerSet(2, "", "^J", 0, 110, false, false, false);
+            rt.DataTriggerSet(2, "", "^J", 0, 110, true, false, false);
             rt.EnableDataTrigger(2);
             rt.PutString("hello\n");
             standIn.Tick();
-            Assert.Equal(new object[] { 2, false, "hello", 5, false }, Assert.Single(triggers));
+            Assert.Equal(new object[] { 2, false, "hello", 5, true }, Assert.Single(triggers));
             Assert.Equal("hello", rt.WaitforDataTrigger(110));
             Assert.Equal(new[] { "timer" }, calls);
         }
