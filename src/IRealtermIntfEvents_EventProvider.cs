@@ -277,9 +277,20 @@ namespace Realterm {
         }
 
         /// <summary>
-        /// Takes no other action. Helpers are detached only through the remove_ methods.
+        /// Detaches every helper still listed and releases the connection point, as the last
+        /// remove_ does, so the next add looks it up again.
         /// </summary>
         public void Dispose() {
+            lock(this) {
+                if ((this.m_ConnectionPoint != null)) {
+                    foreach (IRealtermIntfEvents_SinkHelper helper in this.m_aEventSinkHelpers) {
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
             System.GC.SuppressFinalize(this);
         }
     }

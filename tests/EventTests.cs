@@ -1,5 +1,7 @@
 namespace Tests {
+    using System;
     using System.Collections.Generic;
+    using System.Runtime.InteropServices;
     using Realterm;
     using Stubs;
     using Xunit;
@@ -8,7 +10,7 @@ namespace Tests {
     /// <summary>
     /// Handlers go through RealtermIntf to the event provider and its sink helpers, as the runtime
     /// joins them. The last handler is never removed: that ends in Marshal.ReleaseComObject,
-    /// which needs a real COM connection point.
+    /// which needs a real COM connection point, as Dispose does after its Unadvise calls.
     /// </summary>
     public class EventTests {
 
@@ -64,6 +66,18 @@ namespace Tests {
             rt.OnCaptureStop -= () => calls.Add("never added");
             standIn.Tick();
             Assert.Equal(new[] { "added" }, calls);
+        }
+
+        [Fact]
+        public void DisposingTheProviderDetachesItsHandlers() {
+            ComEventInterfaceAttribute attribute = (ComEventInterfaceAttribute)Attribute.GetCustomAttribute(typeof(IRealtermIntfEvents_Event), typeof(ComEventInterfaceAttribute));
+            IRealtermIntfEvents_Event provider = (IRealtermIntfEvents_Event)Activator.CreateInstance(attribute.EventProvider, standIn);
+            provider.OnTimer += () => calls.Add("timer");
+            provider.OnCaptureStop += () => calls.Add("stop");
+            Record.Exception(() => ((IDisposable)provider).Dispose());
+            standIn.Tick();
+            standIn.StopCapture();
+            Assert.Empty(calls);
         }
     }
 
