@@ -26,28 +26,12 @@ namespace Realterm {
         private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
 
         /// <summary>
-        /// Looks up the connection point for the identifier below and starts an empty helper list.
+        /// Looks up the connection point for IRealtermIntfEvents and starts an empty helper list.
         /// Runs only while no helper is connected.
         /// </summary>
         private void Init() {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint pConnectionPoint = null;
-            System.Guid g = new System.Guid(new byte[] {
-                    130,
-                    243,
-                    48,
-                    33,
-                    225,
-                    57,
-                    215,
-                    17,
-                    186,
-                    15,
-                    0,
-                    224,
-                    24,
-                    133,
-                    47,
-                    94});
+            System.Guid g = typeof(IRealtermIntfEvents).GUID;
             // A failing HRESULT is thrown here, so m_ConnectionPoint stays null and a later add
             // tries the lookup again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out pConnectionPoint);
