@@ -9,13 +9,13 @@ namespace Realterm {
         /// The numeric values are part of the COM contract and cross the boundary as plain
         /// integers. Renumbering or reordering members changes what the component receives.
         /// </summary>
-        [TypeLibVarAttribute(((System.Runtime.InteropServices.TypeLibVarFlags)((System.Runtime.InteropServices.TypeLibVarFlags.FReadOnly | System.Runtime.InteropServices.TypeLibVarFlags.FSource))))]
+        [TypeLibVarAttribute(System.Runtime.InteropServices.TypeLibVarFlags.FReadOnly | System.Runtime.InteropServices.TypeLibVarFlags.FSource)]
         cmOff = 0,
         
-        [TypeLibVarAttribute(((System.Runtime.InteropServices.TypeLibVarFlags)((System.Runtime.InteropServices.TypeLibVarFlags.FReadOnly | System.Runtime.InteropServices.TypeLibVarFlags.FSource))))]
+        [TypeLibVarAttribute(System.Runtime.InteropServices.TypeLibVarFlags.FReadOnly | System.Runtime.InteropServices.TypeLibVarFlags.FSource)]
         cmOn = 1,
         
-        [TypeLibVarAttribute(((System.Runtime.InteropServices.TypeLibVarFlags)((System.Runtime.InteropServices.TypeLibVarFlags.FReadOnly | System.Runtime.InteropServices.TypeLibVarFlags.FSource))))]
+        [TypeLibVarAttribute(System.Runtime.InteropServices.TypeLibVarFlags.FReadOnly | System.Runtime.InteropServices.TypeLibVarFlags.FSource)]
         cmAppend = 2,
     }
 
@@ -27,10 +27,10 @@ namespace Realterm {
         /// Values 0 and 1 must stay as declared, because the component reads the integer and not
         /// the name.
         /// </summary>
-        [TypeLibVarAttribute(((System.Runtime.InteropServices.TypeLibVarFlags)((System.Runtime.InteropServices.TypeLibVarFlags.FReadOnly | System.Runtime.InteropServices.TypeLibVarFlags.FBindable))))]
+        [TypeLibVarAttribute(System.Runtime.InteropServices.TypeLibVarFlags.FReadOnly | System.Runtime.InteropServices.TypeLibVarFlags.FBindable)]
         Bytes = 0,
         
-        [TypeLibVarAttribute(((System.Runtime.InteropServices.TypeLibVarFlags)((System.Runtime.InteropServices.TypeLibVarFlags.FReadOnly | System.Runtime.InteropServices.TypeLibVarFlags.FBindable))))]
+        [TypeLibVarAttribute(System.Runtime.InteropServices.TypeLibVarFlags.FReadOnly | System.Runtime.InteropServices.TypeLibVarFlags.FBindable)]
         Secs = 1,
     }
 

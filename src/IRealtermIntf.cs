@@ -5,8 +5,7 @@ namespace Realterm {
     ///IRealtermIntf
     [GuidAttribute("2130F381-39E1-11D7-BA0F-00E018852F5E")]
     [ComImport()]
-    [TypeLibTypeAttribute(((System.Runtime.InteropServices.TypeLibTypeFlags)(((System.Runtime.InteropServices.TypeLibTypeFlags.FHidden | System.Runtime.InteropServices.TypeLibTypeFlags.FDual) 
-                        | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable))))]
+    [TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden | System.Runtime.InteropServices.TypeLibTypeFlags.FDual | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
     public interface IRealtermIntf {
 
         /// <summary>
