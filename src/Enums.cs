@@ -53,4 +53,3 @@ namespace Realterm {
     }
 
 }
-#pragma warning restore 0108
